@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class LoginGoogle : MonoBehaviour
+{
+    void Start()
+    {
+    }
+   
+    void Update()
+    {
+      
+    }
+}
