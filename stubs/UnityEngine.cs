@@ -18,8 +18,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => Alive(o);
         public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || !Alive(a) && !Alive(b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public override bool Equals(object o) => o is Object b && this == b;
-        public override int GetHashCode() => base.GetHashCode();
 
         public static void Destroy(Object o)
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using PlayFab;
 using TMPro;
 using UnityEngine;
@@ -24,22 +25,26 @@ public abstract class GameTest
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetOut(output);
-        try
-        {
-            foreach (var command in commands) Program.Command(command);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        foreach (var command in commands) Program.Command(command);
+        Console.SetOut(console);
         return output.ToString();
     }
 
     protected static string Scene => SceneManager.GetActiveScene().name;
-    protected static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>()?.text ?? GameObject.Find(name).GetComponent<TMP_InputField>().text;
+    protected static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
 
-    protected static void Register(string email, string name, string password) =>
-        Run("click OpenRegisterButton", "type EmailRegister " + email, "type UsernameRegister " + name, "type PasswordRegister " + password, "click RegisterButton");
+    protected static void Register() => Run("click OpenRegisterButton", "type EmailRegister ana@mail.com", "type UsernameRegister Ana", "type PasswordRegister segredo1", "click RegisterButton");
+    protected static void LogIn(string password) => Run("type EmailLogin ana@mail.com", "type PasswordLogin " + password, "click LoginButton");
 
-    protected static void LogIn(string email, string password) => Run("type EmailLogin " + email, "type PasswordLogin " + password, "click LoginButton");
+    // as caixas vêm ao acaso: lê o tipo da caixa da frente antes de deslizar
+    protected static Box Front => Engine.Objects.Select(g => g.GetComponent<Box>()).First(b => b && b.transform.position == GameSystem.gameSys.GetLayer1());
+    static string Slide(Status.Type way) => way switch
+    {
+        Status.Type.Up => "drag 0 0 0 100",
+        Status.Type.Down => "drag 0 0 0 -100",
+        Status.Type.Left => "drag 0 0 -100 0",
+        _ => "drag 0 0 100 0"
+    };
+    protected static string Hit() => Run(Slide(Front.GetStatus()), "wait 0");
+    protected static string Miss() => Run(Slide(Front.GetStatus() == Status.Type.Up ? Status.Type.Down : Status.Type.Up), "wait 0");
 }
