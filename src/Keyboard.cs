@@ -5,6 +5,7 @@ public class Keyboard : MonoBehaviour
     Vector3 position;
     void Start()
     {
+        position = transform.position;
     }
     void Update()
     {

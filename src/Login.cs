@@ -116,7 +116,7 @@ public class Login : MonoBehaviour
         PlayFabClientAPI.SendAccountRecoveryEmail(new SendAccountRecoveryEmailRequest
         {
             Email = emailRecoverInput.text,
-            TitleId = "YOUR_TITLE_ID"
+            TitleId = PlayFabSettings.TitleId
         }, OnRecoverySuccess, OnError);
     }
 

@@ -20,6 +20,9 @@ namespace PlayFab
         public Dictionary<string, string> Data = new();
     }
 
+    // o título do jogo, para onde vão as chamadas
+    public static class PlayFabSettings { public static string TitleId = "B0C5"; }
+
     // O servidor: as contas e a do cliente logado
     public static class PlayFabServer
     {
@@ -76,7 +79,7 @@ namespace PlayFab
 
         public static void SendAccountRecoveryEmail(SendAccountRecoveryEmailRequest request, Action<SendAccountRecoveryEmailResult> resultCallback, Action<PlayFabError> errorCallback)
         {
-            Answer(ByEmail(request.Email) == null ? "Email address not found" : null, () =>
+            Answer(request.TitleId != PlayFabSettings.TitleId ? "Invalid title id" : ByEmail(request.Email) == null ? "Email address not found" : null, () =>
             {
                 Console.WriteLine("[mail] account recovery email sent to " + request.Email);
                 return new SendAccountRecoveryEmailResult();

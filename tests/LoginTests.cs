@@ -51,8 +51,10 @@ public class LoginTests : GameTest
     [Fact]
     public void KeyboardButtonPutsItBack()
     {
+        var keyboard = GameObject.Find("Keyboard").transform;
+        keyboard.position = new Vector3(0, 0, 0);
         Run("click KeyboardButton");
-        Assert.Equal(new Vector3(0, 0, 0), GameObject.Find("Keyboard").transform.position);
+        Assert.Equal(new Vector3(0, -400, 0), keyboard.position);
     }
 
     [Fact]
