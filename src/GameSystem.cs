@@ -175,11 +175,11 @@ public class GameSystem : MonoBehaviour
             //preenche o nome no ranking
             if (player.DisplayName != null)
             {
-                content.transform.GetChild(i).transform.GetChild(1).GetComponent<TMP_Text>().text = player.DisplayName.ToString();
+                content.transform.GetChild(i).GetChild(1).GetComponent<TMP_Text>().text = player.DisplayName;
             }
             else // se o jogador não tiver displayname coloca o playfabid no lugar
             {
-                content.transform.GetChild(i).GetChild(1).GetComponent<TMP_Text>().text = player.PlayFabId.ToString();
+                content.transform.GetChild(i).GetChild(1).GetComponent<TMP_Text>().text = player.PlayFabId;
             }
 
             //preenche o score no ranking
