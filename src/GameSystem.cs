@@ -122,13 +122,11 @@ public class GameSystem : MonoBehaviour
         b3.Move(layer3);
         if (Random.Range(0f, 1f) <= probabilityJoker)
         {
-            int chooseBox2 = 4;
-            b4 = Instantiate(boxes[chooseBox2], layer4, Quaternion.identity);
+            b4 = Instantiate(boxes[4], layer4, Quaternion.identity);
         }
         else
         {
-            int chooseBox = Random.Range(0, 4);
-            b4 = Instantiate(boxes[chooseBox], layer4, Quaternion.identity);
+            b4 = Instantiate(boxes[Random.Range(0, 4)], layer4, Quaternion.identity);
         }
     }
 
